@@ -55,7 +55,7 @@ public class ChiHuy : CommonAction
     void HoangSo()
     {
         count++;
-        if (count > Random.Range(1, 4))
+        if (count >= Random.Range(1, 4))
         {
             StartCoroutine(Move(player.transform.position, "Run", "idle"));
         }
