@@ -204,9 +204,9 @@ public class JobTests
         Assert.Equal("(-6, 0)", Get("BulletEnemy(Clone)", "velocity"));
         Run("send BulletEnemy(Clone) DelObject", "send ChiHuy BumChiu");
         Assert.Equal("0", Get("BulletEnemy(Clone)", "gravityScale"));
+        float aim = Numbers("Player", "pos")[0] - GameObject.Find("ChiHuy").transform.GetChild(1).position.x;
         Run("send ChiHuy DapBoom");
-        float hand = GameObject.Find("ChiHuy").transform.GetChild(1).position.x;
-        Assert.Equal(new[] { Numbers("Player", "pos")[0] - hand, 5 }, Numbers("BoomEnemy(Clone)", "velocity"), new Close());
+        Assert.Equal(new[] { aim, 5 }, Numbers("BoomEnemy(Clone)", "velocity"), new Close());
         Run("send ChiHuy OnTriggerEnter2D BulletPlayer");
         Assert.Equal("(1, 0.1, 0.1, 1)", Get("ChiHuy", "color"));
         Run("wait 0.1");
