@@ -136,6 +136,8 @@ public class JobTests
         Play();
         Run("send Player OnTriggerEnter2D BulletEnemy");
         Assert.Equal("0.98", Get("Health", "fillAmount"));
+        Run("send Player OnTriggerEnter2D BoomBoss");
+        Assert.Equal("0.93", Get("Health", "fillAmount"));
         for (int i = 0; i < 30 && Get("Player", "isDie") == "False"; i++)
             Run("send Player OnTriggerEnter2D BoomBoss");
         Assert.Contains("Animator enabled=True state=Dead", Run("show Player"));

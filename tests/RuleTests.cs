@@ -77,16 +77,6 @@ public class HeroRuleTests
     }
 
     [Fact]
-    public void KnivesAndBossShellsCostMoreThanBullets()
-    {
-        Play();
-        Run("send Player OnTriggerEnter2D KnifeEnemy");
-        Assert.Equal("0.95", Get("Health", "fillAmount"));
-        Run("send Player OnTriggerEnter2D BoomEnemy");
-        Assert.Equal("0.93", Get("Health", "fillAmount"));
-    }
-
-    [Fact]
     public void SoundPrefOffSilencesTheGame()
     {
         Start(sound: 1);
@@ -110,10 +100,10 @@ public class EnemyRuleTests
         Assert.Equal("Die2", Get("ChiHuy", "state"));
         Run("send ChiHuy OnBecameInvisible");
         Assert.True(Exists("ChiHuy"));
-        Run("send ChiHuyAfraid OnBecameVisible", "send ChiHuyAfraid OnBecameInvisible");
-        Assert.False(Exists("ChiHuyAfraid"));
-        Assert.Contains("sound enDieBoom", Run("send AkaEnemy OnCollisionEnter2D BoomPlayer"));
-        Assert.Equal("Die3", Get("AkaEnemy", "state"));
+        Assert.Contains("sound enDieBoom", Run("send ChiHuyAfraid OnCollisionEnter2D BoomPlayer"));
+        Assert.Equal("Die3", Get("ChiHuyAfraid", "state"));
+        Run("load map1", "wait 0.02", "send ChiHuy OnBecameVisible", "send ChiHuy OnBecameInvisible");
+        Assert.False(Exists("ChiHuy"));
     }
 
     [Fact]
@@ -146,7 +136,7 @@ public class EnemyRuleTests
     }
 
     [Fact]
-    public void RiflemanStandingStillFiresAtOnceAndAKnifeKills()
+    public void RiflemanStandingStillFiresAtOnceAndAKnifeOrAGrenadeKills()
     {
         Start();
         GameObject.Find("AkaEnemy").GetComponent<AkaEnemy>().im = true;
@@ -154,6 +144,8 @@ public class EnemyRuleTests
         Assert.Equal("AkaFire", Get("AkaEnemy", "state"));
         Assert.Equal(40, Numbers("AkaEnemy", "pos")[0]);
         Assert.Contains("sound enDieBoom", Run("send AkaEnemy OnTriggerEnter2D KnifePlayer"));
+        Assert.Equal("Die3", Get("AkaEnemy", "state"));
+        Run("load map1", "wait 0.02", "send AkaEnemy OnCollisionEnter2D BoomPlayer");
         Assert.Equal("Die3", Get("AkaEnemy", "state"));
     }
 
