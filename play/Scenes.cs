@@ -50,7 +50,7 @@ public static class Scenes
     static GameObject Prop(string name, float x)
     {
         GameObject go = Obj(name, x, 0.5f);
-        go.AddComponent<SpriteRenderer>();
+        go.AddComponent<SpriteRenderer>().sprite = new Sprite { name = name };
         go.AddComponent<Animator>().enabled = false;
         return go;
     }
@@ -112,6 +112,7 @@ public static class Scenes
         player.AddComponent<SpriteRenderer>().enabled = false;
         player.AddComponent<Animator>().enabled = false;
         player.AddComponent<Rigidbody2D>();
+        player.AddComponent<BoxCollider2D>().size = new Vector2(1, 2);
         foreach (bool longGun in new[] { false, true })
         {
             GameObject head = Obj(longGun ? "HeadLong" : "HeadShort", 0, 0.5f, player, active: !longGun);
@@ -149,26 +150,34 @@ public static class Scenes
             s.Afraid = name == "ChiHuyAfraid";
             Points(soldier, -0.6f, 0.2f, -0.4f, 0.6f);
         }
-        GameObject rifleman = Enemy("AkaEnemy", 40, 1);
-        AkaEnemy aka = rifleman.AddComponent<AkaEnemy>();
-        aka.Dan = bulletEnemy;
-        aka.itemBullet = itemDan;
-        aka.itemBoom = itemBoom;
-        Points(rifleman, -0.6f, 0.2f);
+        foreach (string name in new[] { "AkaEnemy", "AkaEnemy2" })
+        {
+            GameObject rifleman = Enemy(name, name == "AkaEnemy" ? 40 : 220, 1);
+            AkaEnemy aka = rifleman.AddComponent<AkaEnemy>();
+            aka.Dan = bulletEnemy;
+            aka.itemBullet = itemDan;
+            aka.itemBoom = itemBoom;
+            aka.im = name == "AkaEnemy2";
+            Points(rifleman, -0.6f, 0.2f);
+        }
         Prop("Container", 41.5f).AddComponent<Container>().HP = 10;
 
-        GameObject rocketman = Enemy("BanRocket", 60, 1);
-        BanRocket rocket = rocketman.AddComponent<BanRocket>();
-        rocket.cha = true;
-        rocket.itemBullet = itemDan;
-        rocket.itemBoom = itemBoom;
-        Obj("Rocket", -0.5f, 0.5f, rocketman).AddComponent<Animator>();
+        foreach (string name in new[] { "BanRocket", "BanRocket2" })
+        {
+            GameObject rocketman = Enemy(name, name == "BanRocket" ? 60 : 240, 1);
+            BanRocket rocket = rocketman.AddComponent<BanRocket>();
+            rocket.cha = true;
+            rocket.top = name == "BanRocket2";
+            rocket.itemBullet = itemDan;
+            rocket.itemBoom = itemBoom;
+            Obj("Rocket", -0.5f, 0.5f, rocketman).AddComponent<Animator>();
+        }
         Prop("GiaTreo", 62).AddComponent<GiaTreo>();
 
         GameObject tank = Enemy("BossTank", 80, 1);
         tank.GetComponent<Animator>().enabled = false;
         for (int i = 0; i < 5; i++)
-            Obj("Part" + i, 0, 0, tank).AddComponent<Animator>().enabled = false;
+            Obj("Part" + i, 0, 0, tank).AddComponent<Animator>().enabled = i == 4;
         BossTank boss = tank.AddComponent<BossTank>();
         boss.HP = 30;
         boss.cha = true;
@@ -176,14 +185,18 @@ public static class Scenes
         boss.pos = Obj("Muzzle", -2, 0.5f, tank).transform;
         boss.Dan = tankShell;
 
-        GameObject plane = Enemy("MayBay", 100, 3);
-        plane.GetComponent<Animator>().enabled = false;
-        plane.AddComponent<Rigidbody2D>();
-        MayBay bomber = plane.AddComponent<MayBay>();
-        bomber.HP = 10;
-        bomber.Dan = planeBomb;
-        bomber.cf = follow;
-        bomber.NextLevel = popup;
+        foreach (string name in new[] { "MayBay", "MayBay2" })
+        {
+            GameObject plane = Enemy(name, name == "MayBay" ? 100 : 260, 3);
+            plane.GetComponent<Animator>().enabled = false;
+            plane.AddComponent<Rigidbody2D>();
+            MayBay bomber = plane.AddComponent<MayBay>();
+            bomber.HP = 10;
+            bomber.Dan = planeBomb;
+            bomber.cf = follow;
+            bomber.NextLevel = popup;
+            bomber.endMap = name == "MayBay2";
+        }
 
         GameObject general = Enemy("TuongQuan", 120, 1);
         general.AddComponent<Rigidbody2D>();
@@ -205,7 +218,7 @@ public static class Scenes
         foreach (string name in new[] { "ThungXang", "ThungXang2" })
         {
             GameObject barrel = Prop(name, name == "ThungXang" ? 170 : 180);
-            barrel.AddComponent<BoxCollider2D>();
+            barrel.AddComponent<BoxCollider2D>().size = new Vector2(1, 1.5f);
             barrel.AddComponent<ThungXang>();
         }
         GameObject end = Obj("NextLevel", 200, 1);

@@ -215,6 +215,9 @@ public class JobTests
         Assert.Equal("(1, 1, 1, 1)", Get("ChiHuy", "color"));
         Assert.Contains("sound enDieBullet", Repeat(4, "send ChiHuy OnTriggerEnter2D BulletPlayer"));
         Assert.Equal("Die1", Get("ChiHuy", "state"));
+        Play();
+        Run("down D", "wait 3.75", "up D", "send ChiHuy OnBecameVisible", "wait 1.05");
+        Assert.Equal("ChemDao", Get("ChiHuy", "state"));
     }
 
     [Fact]
@@ -269,7 +272,7 @@ public class JobTests
     }
 
     [Fact]
-    public void BomberFliesLegsDropsBombsAndCrashesBelowZero()
+    public void BomberFliesLegsDropsBombsAndCrashesBelowZeroOrShowsTheNextLevelOnTheLastMap()
     {
         Start();
         Run("send MayBay OnBecameVisible", "wait 2.05");
@@ -290,6 +293,12 @@ public class JobTests
         Assert.Contains("sound plBoomNo", Run("send MayBay OnCollisionEnter2D ground"));
         Assert.Equal("True", Get("MayBay", "isKinematic"));
         Assert.Contains("Animator enabled=True", Run("show MayBay"));
+        Play();
+        Run("send MayBay2 OnBecameVisible");
+        Repeat(3, "send MayBay2 OnTriggerEnter2D BoomPlayer");
+        Run("wait 0.5");
+        Assert.Equal("(1, 1, 1)", Get("NextLevelPopup", "scale"));
+        Assert.Equal("False", Get("Camera", "MoveHor"));
     }
 
     [Fact]

@@ -139,12 +139,11 @@ public class EnemyRuleTests
     public void RiflemanStandingStillFiresAtOnceAndAKnifeOrAGrenadeKills()
     {
         Start();
-        GameObject.Find("AkaEnemy").GetComponent<AkaEnemy>().im = true;
-        Run("send AkaEnemy OnBecameVisible", "wait 0.1");
-        Assert.Equal("AkaFire", Get("AkaEnemy", "state"));
-        Assert.Equal(40, Numbers("AkaEnemy", "pos")[0]);
-        Assert.Contains("sound enDieBoom", Run("send AkaEnemy OnTriggerEnter2D KnifePlayer"));
-        Assert.Equal("Die3", Get("AkaEnemy", "state"));
+        Run("send AkaEnemy2 OnBecameVisible", "wait 0.1");
+        Assert.Equal("AkaFire", Get("AkaEnemy2", "state"));
+        Assert.Equal(220, Numbers("AkaEnemy2", "pos")[0]);
+        Assert.Contains("sound enDieBoom", Run("send AkaEnemy2 OnTriggerEnter2D KnifePlayer"));
+        Assert.Equal("Die3", Get("AkaEnemy2", "state"));
         Run("load map1", "wait 0.02", "send AkaEnemy OnCollisionEnter2D BoomPlayer");
         Assert.Equal("Die3", Get("AkaEnemy", "state"));
     }
@@ -160,8 +159,7 @@ public class EnemyRuleTests
         Assert.Equal("Die2", Get("BanRocket", "state"));
         Run("load map1", "wait 0.02", "send BanRocket OnCollisionEnter2D BoomPlayer");
         Assert.Equal("Die3", Get("BanRocket", "state"));
-        GameObject.Find("BanRocket").GetComponent<BanRocket>().top = true;
-        Run("send BanRocket PhongDan");
+        Run("send BanRocket2 PhongDan");
         Assert.Equal(1.5f, Numbers("1869(Clone)", "velocity")[1]);
         Run("send BanRocket OnBecameVisible", "send BanRocket OnBecameInvisible");
         Assert.False(Exists("BanRocket"));
@@ -174,18 +172,6 @@ public class EnemyRuleTests
         Run("send BossTank OnTriggerEnter2D BulletPlayer", "send BossTank OnCollisionEnter2D BoomPlayer", "send BossTank OnCollisionEnter2D ground");
         Assert.Equal("24", Get("BossTank", "HP"));
         Assert.Contains("Animator enabled=False", Run("show BossTank"));
-    }
-
-    [Fact]
-    public void BomberOnTheLastMapShowsTheNextLevelInsteadOfFreeingTheCamera()
-    {
-        Play();
-        GameObject.Find("MayBay").GetComponent<MayBay>().endMap = true;
-        Run("send MayBay OnBecameVisible");
-        Repeat(11, "send MayBay OnTriggerEnter2D BulletPlayer");
-        Run("wait 0.5");
-        Assert.Equal("(1, 1, 1)", Get("NextLevelPopup", "scale"));
-        Assert.Equal("False", Get("Camera", "MoveHor"));
     }
 
     [Fact]
@@ -213,6 +199,7 @@ public class PropRuleTests
         Assert.Contains("PolygonCollider2D", Run("show BaoCat"));
         Assert.Contains("sound plBoomNo", Run("send BaoCat OnTriggerEnter2D BulletPlayer"));
         Assert.DoesNotContain("PolygonCollider2D", Run("show BaoCat"));
+        Assert.Equal("null", Get("BaoCat", "sprite"));
         Assert.Equal("True", Get("Half0", "active"));
         Repeat(12, "send BaoCat OnTriggerEnter2D BulletPlayer");
         Assert.Equal("Untagged", Get("BaoCat", "tag"));
