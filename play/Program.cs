@@ -66,6 +66,11 @@ public static class Program
             Console.WriteLine("no object " + word[1]);
             return;
         }
+        if ((verb == "click" || verb == "send") && !target.activeInHierarchy)
+        {
+            Console.WriteLine(word[1] + " is inactive");
+            return;
+        }
         KeyCode key = KeyCode.A;
         if ((verb == "down" || verb == "up") && !Enum.TryParse(word[1], out key))
         {
@@ -95,11 +100,10 @@ public static class Program
                 Input.HoldFinger(null);
                 break;
             case "click":
-                Engine.Send(target, "OnMouseDown");
+                Deliver(target, "OnMouseDown", null);
                 break;
             case "send":
-                if (!Engine.Send(target, word[2], Contact(word[2], word.Length > 3 ? word[3] : null)))
-                    Console.WriteLine(word[1] + " has no " + word[2]);
+                Deliver(target, word[2], Contact(word));
                 break;
             case "wait":
                 for (int frames = (int)Math.Round(Number(word[1]) * 60); frames > 0 && !quit; frames--)
@@ -121,16 +125,34 @@ public static class Program
     }
 
     /// <summary>
-    /// What a contact message carries: the collider, or the collision, of an object with that tag.
+    /// What a contact message carries: the collider, or the collision, of an object with the tag
+    /// that the command names.
     /// </summary>
-    static object Contact(string message, string tag)
+    static object Contact(string[] word)
     {
-        if (tag == null)
+        if (!word[2].Contains("Trigger") && !word[2].Contains("Collision"))
             return null;
-        GameObject other = new GameObject(tag) { tag = tag };
+        GameObject other = new GameObject(word[3]) { tag = word[3] };
         Engine.Prefab(other);
         Collider2D collider = other.AddComponent<BoxCollider2D>();
-        return message.Contains("Collision") ? new Collision2D { gameObject = other } : (object)collider;
+        return word[2].Contains("Collision") ? new Collision2D { gameObject = other } : (object)collider;
+    }
+
+    /// <summary>
+    /// Hands the message to the object's scripts; an exception that a script throws is printed, as
+    /// Unity logs it, and the frame still runs.
+    /// </summary>
+    static void Deliver(GameObject target, string message, object contact)
+    {
+        try
+        {
+            if (!Engine.Send(target, message, contact))
+                Console.WriteLine(target.name + " has no " + message);
+        }
+        catch (Exception e)
+        {
+            Console.WriteLine("error: " + e.Message);
+        }
     }
 
     static void Show(GameObject target)

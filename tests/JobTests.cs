@@ -135,9 +135,9 @@ public class JobTests
     {
         Play();
         Run("send Player OnTriggerEnter2D BulletEnemy");
-        Assert.Equal("0.98", Get("Health", "fillAmount"));
+        Assert.Equal("0.98", Get("Health", "fill"));
         Run("send Player OnTriggerEnter2D BoomBoss");
-        Assert.Equal("0.93", Get("Health", "fillAmount"));
+        Assert.Equal("0.93", Get("Health", "fill"));
         for (int i = 0; i < 30 && Get("Player", "isDie") == "False"; i++)
             Run("send Player OnTriggerEnter2D BoomBoss");
         Assert.Contains("Animator enabled=True state=Dead", Run("show Player"));
@@ -151,7 +151,7 @@ public class JobTests
         Assert.False(Exists("ChiHuy"));
         Assert.Equal("True", Get("GameOver", "active"));
         Assert.Contains("ad rewardedVideo", Run("send Player ShowAds25s"));
-        Assert.Equal("1", Get("Health", "fillAmount"));
+        Assert.Equal("1", Get("Health", "fill"));
         Assert.Equal(new[] { dead[0] + 2, 3, 0 }, Numbers("Player", "pos"));
         Assert.Equal("True", Get("HeadShort", "active"));
         Assert.Equal("False", Get("btnRespawn", "active"));

@@ -260,8 +260,8 @@ public class AdRuleTests
     public void TypedMistakesAreAnsweredAndTheSessionGoesOn()
     {
         Start();
-        Assert.Equal("unknown command fly\nno object Nobody\nno key Q\nno scene map9\n",
-            Run("fly", "show Nobody", "down Q", "load map9").Replace("\r", ""));
+        Assert.Equal("unknown command fly\nno object Nobody\nno key Q\nno scene map9\nmissing argument for send\nHeadLong is inactive\n",
+            Run("fly", "show Nobody", "down Q", "load map9", "send Player OnTriggerEnter2D", "send HeadLong Fire").Replace("\r", ""));
         Assert.Contains("open ", Run("click btnRate"));
     }
 }

@@ -1,9 +1,17 @@
 // Stand-in of Unity's UI parts (plain: nothing is drawn): Button, Image and Text as state.
+using System;
+
 namespace UnityEngine.UI
 {
     public class Image : Behaviour
     {
-        public float fillAmount = 1;
+        float fill = 1;
+
+        public float fillAmount
+        {
+            get { return fill; }
+            set { fill = Math.Max(0, Math.Min(1, value)); }
+        }
     }
 
     public class Button : Behaviour
