@@ -100,10 +100,11 @@ public static class Program
                 Input.HoldFinger(null);
                 break;
             case "click":
-                Deliver(target, "OnMouseDown", null);
+                Engine.Send(target, "OnMouseDown");
                 break;
             case "send":
-                Deliver(target, word[2], Contact(word));
+                if (!Engine.Send(target, word[2], Contact(word)))
+                    Console.WriteLine(word[1] + " has no " + word[2]);
                 break;
             case "wait":
                 for (int frames = (int)Math.Round(Number(word[1]) * 60); frames > 0 && !quit; frames--)
@@ -136,23 +137,6 @@ public static class Program
         Engine.Prefab(other);
         Collider2D collider = other.AddComponent<BoxCollider2D>();
         return word[2].Contains("Collision") ? new Collision2D { gameObject = other } : (object)collider;
-    }
-
-    /// <summary>
-    /// Hands the message to the object's scripts; an exception that a script throws is printed, as
-    /// Unity logs it, and the frame still runs.
-    /// </summary>
-    static void Deliver(GameObject target, string message, object contact)
-    {
-        try
-        {
-            if (!Engine.Send(target, message, contact))
-                Console.WriteLine(target.name + " has no " + message);
-        }
-        catch (Exception e)
-        {
-            Console.WriteLine("error: " + e.Message);
-        }
     }
 
     static void Show(GameObject target)
