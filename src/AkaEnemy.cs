@@ -19,6 +19,7 @@ public class AkaEnemy : MonoBehaviour
     public GameObject itemBullet;
     public GameObject itemBoom;
     bool isDie;
+    bool fire;
 
     // Use this for initialization
     void Start()
@@ -54,7 +55,10 @@ public class AkaEnemy : MonoBehaviour
     {
         if (!im)
             move = true;
-        StartCoroutine(Attack());
+        // One firing loop only: on a later sighting the running loop picks up move.
+        if (!fire)
+            StartCoroutine(Attack());
+        fire = true;
     }
 
     /// <summary>
@@ -115,7 +119,7 @@ public class AkaEnemy : MonoBehaviour
             // lower HP.
             if (HP <= 0 && !isDie)
             {
-                LayerMask.NameToLayer("Igno");
+                gameObject.layer = LayerMask.NameToLayer("Igno");
                 anim.Play("Die1");
                 isDie = true;
                 if (PlayerPrefs.GetInt("sound") == 0)
@@ -130,7 +134,7 @@ public class AkaEnemy : MonoBehaviour
             StartCoroutine(ChangeColor());
             if (HP <= 0 && !isDie)
             {
-                LayerMask.NameToLayer("Igno");
+                gameObject.layer = LayerMask.NameToLayer("Igno");
                 anim.Play("Die3");
                 isDie = true;
                 if (PlayerPrefs.GetInt("sound") == 0)
@@ -149,7 +153,7 @@ public class AkaEnemy : MonoBehaviour
             StartCoroutine(ChangeColor());
             if (HP <= 0 && !isDie)
             {
-                LayerMask.NameToLayer("Igno");
+                gameObject.layer = LayerMask.NameToLayer("Igno");
                 anim.Play("Die3");
                 isDie = true;
                 if (PlayerPrefs.GetInt("sound") == 0)

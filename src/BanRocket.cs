@@ -109,13 +109,13 @@ public class BanRocket : CommonAction
             }
         }
         // The death check runs after either hit type, and isDie keeps the death animation to a
-        // single play.
+        // single play. A hit that lands on 0 has played its sound above, so this one plays below 0.
         if (HP <= 0 && !isDie)
         {
             isDie = true;
 
             anim.Play("Die2");
-            if (PlayerPrefs.GetInt("sound") == 0)
+            if (PlayerPrefs.GetInt("sound") == 0 && HP < 0)
             {
                 cs.PlaySoundEnemy(SoundEnemy.DieKnife);
             }

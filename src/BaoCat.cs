@@ -61,7 +61,8 @@ public class BaoCat : MonoBehaviour
 
     void OnCollisionEnter2D(Collision2D coli)
     {
-        if (coli.gameObject.CompareTag("HuyDiet")) {
+        if (coli.gameObject.CompareTag("HuyDiet") && !no) {
+            no = true;
             transform.tag = "HuyDiet";
             GetComponent<Animator>().enabled = true;
             if (PlayerPrefs.GetInt("sound") == 0)

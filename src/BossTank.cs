@@ -58,13 +58,13 @@ public class BossTank : MonoBehaviour
         GameObject g = (GameObject)Instantiate(Dan, pos.position, Quaternion.Euler(0, 0, 0));
         g.GetComponent<Rigidbody2D>().gravityScale = 0;
         g.GetComponent<Rigidbody2D>().velocity = Vector2.left * 10;
-        yield return new WaitForSeconds(Random.Range(2f, 3f));
-        if (HP > 0)
-            StartCoroutine(KhaiHoa());
         if (PlayerPrefs.GetInt("sound") == 0)
         {
             cs.PlaySoundEnemy(SoundEnemy.ShortGun);
         }
+        yield return new WaitForSeconds(Random.Range(2f, 3f));
+        if (HP > 0)
+            StartCoroutine(KhaiHoa());
     }
 
     void OnTriggerEnter2D(Collider2D coli)

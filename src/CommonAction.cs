@@ -106,8 +106,7 @@ public class CommonAction : MonoBehaviour
             StartCoroutine(ChangeColor());
             if (HP <= 0 && !isDie)
             {
-                // The layer index returned is discarded, so the object's layer stays the same.
-                LayerMask.NameToLayer("Igno");
+                gameObject.layer = LayerMask.NameToLayer("Igno");
                 Die("Die1");
                 isDie = true;
                 if (PlayerPrefs.GetInt("sound") == 0)
@@ -120,7 +119,7 @@ public class CommonAction : MonoBehaviour
             if (coli.CompareTag("KnifePlayer") && !isDie)
             {
                 StartCoroutine(ChangeColor());
-                LayerMask.NameToLayer("Igno");
+                gameObject.layer = LayerMask.NameToLayer("Igno");
                 Die("Die2");
                 isDie = true;
                 if (PlayerPrefs.GetInt("sound") == 0)
@@ -137,7 +136,7 @@ public class CommonAction : MonoBehaviour
         if (coli.gameObject.CompareTag("BoomPlayer") && !isDie)
         {
             StartCoroutine(ChangeColor());
-            LayerMask.NameToLayer("Igno");
+            gameObject.layer = LayerMask.NameToLayer("Igno");
             Die("Die3");
             isDie = true;
             if (PlayerPrefs.GetInt("sound") == 0)

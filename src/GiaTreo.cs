@@ -8,6 +8,7 @@ using UnityEngine;
 public class GiaTreo : MonoBehaviour
 {
     int HP;
+    bool isDie;
     void Start()
     {
         HP = 5;
@@ -27,9 +28,11 @@ public class GiaTreo : MonoBehaviour
             HP -= 5;
             StartCoroutine(ChangeColor());
         }
-        // This runs on every later trigger once HP is 0, so nearby objects can be killed again.
-        if (HP <= 0)
+        // isDie keeps the death to one run, so later triggers do not kill nearby objects again.
+        if (HP <= 0 && !isDie)
         {
+            isDie = true;
+            GetComponent<Animator>().enabled = true;
             Collider2D[] col = Physics2D.OverlapCircleAll(transform.position, 3, 1 << 9);
             for (int i = 0; i < col.Length; i++)
             {
@@ -38,7 +41,6 @@ public class GiaTreo : MonoBehaviour
                 {
                     col[i].GetComponent<BanRocket>().enabled = false;
                 }
-                GetComponent<Animator>().enabled = true;
                 // Every collider found must have an Animator, or this line throws.
                 col[i].GetComponent<Animator>().Play("Die3");
             }

@@ -44,10 +44,11 @@ public class ThungXang : MonoBehaviour
     }
     void OnCollisionEnter2D(Collision2D coli)
     {
-        if (coli.gameObject.CompareTag("HuyDiet") || coli.gameObject.CompareTag("BoomPlayer"))
+        if ((coli.gameObject.CompareTag("HuyDiet") || coli.gameObject.CompareTag("BoomPlayer")) && !isDie)
         {
-            // A chained explosion does not set isDie, so a later bullet can set it off again and
-            // replay the sound.
+            // A chained explosion sets isDie too, so a later contact or bullet does not set it off
+            // again.
+            isDie = true;
             gameObject.tag = "HuyDiet";
             GetComponent<Animator>().enabled = true;
             GetComponent<BoxCollider2D>().size = new Vector2(1, 1);

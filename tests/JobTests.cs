@@ -335,6 +335,10 @@ public class JobTests
         Run("send GiaTreo OnTriggerEnter2D BoomPlayer");
         Assert.Equal("Die3", Get("BanRocket", "state"));
         Assert.Contains("BanRocket enabled=False", Run("show BanRocket"));
+        Run("load map1");
+        Run("send BanRocket DelEnemy");
+        Run("send GiaTreo OnTriggerEnter2D BoomPlayer");
+        Assert.Contains("Animator enabled=True", Run("show GiaTreo"));
         Assert.Contains("sound plBoomNo", Repeat(5, "send OtoTai OnTriggerEnter2D BulletPlayer"));
         Assert.Contains("PolygonCollider2D enabled=False", Run("show OtoTai"));
         Assert.Null(Get("OtoTai", "velocity"));
