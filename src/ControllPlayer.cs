@@ -18,7 +18,7 @@ public class ControllPlayer : MonoBehaviour {
 	public int sttHead;
 	protected int sttFoot;
 	protected float speed;
-	protected bool Jumpt;
+	protected bool isGrounded;
 	protected bool Fire;
 	protected bool SitDown;
 	public int slDan;
@@ -103,10 +103,10 @@ public class ControllPlayer : MonoBehaviour {
 			#endregion
 
 			#region dichuyen
-			// Jumpt is true while grounded, so run poses are only set on the ground. Right uses a
-			// negative speed because orient is flipped by the facing.
+			// Run poses are only set on the ground. Right uses a negative speed because orient is
+			// flipped by the facing.
 			if(Input.GetKey(KeyCode.D) || ClickBtnRight){
-				if(Jumpt){
+				if(isGrounded){
 					if(!Fire)
 						sttHead = 0;
 					sttFoot = 2;
@@ -120,7 +120,7 @@ public class ControllPlayer : MonoBehaviour {
 				speed = 0;
 			}
 			if(Input.GetKey(KeyCode.A) || ClickBtnLeft){
-				if(Jumpt){
+				if(isGrounded){
 					if(!Fire)
 						sttHead = 0;
 					sttFoot = 2;
@@ -134,14 +134,14 @@ public class ControllPlayer : MonoBehaviour {
 				speed = 0;
 			}
 			if(Input.GetKeyDown(KeyCode.W)){
-				if(Jumpt){
+				if(isGrounded){
 					GetComponent<Rigidbody2D>().velocity = Vector2.up * 7;
 					sttHead = 3;
 					sttFoot = 3;
 				}
 			}
 			if(Input.GetKeyDown(KeyCode.S)){
-				if(Jumpt){
+				if(isGrounded){
 					sttHead = 2;
 					sttFoot = 1;
 					SitDown = true;
@@ -219,10 +219,10 @@ public class ControllPlayer : MonoBehaviour {
 		#region jump top
 		// Layers 8 and 12 count as ground. Any overlap with them under child 3 allows jumping.
 		if(Physics2D.OverlapCircle(transform.GetChild(3).position, .5f, 1<<8)!=null || Physics2D.OverlapCircle(transform.GetChild(3).position, .5f, 1<<12)!=null ){
-			Jumpt = true;
+			isGrounded = true;
 		}
 		else{
-			Jumpt =false;
+			isGrounded =false;
 			if(!Fire)
 				sttHead = 3;
 			sttFoot = 3;
@@ -278,7 +278,7 @@ public class ControllPlayer : MonoBehaviour {
 	void OnTriggerEnter2D(Collider2D coli){
 		if(!isDie){
 			if(coli.gameObject.CompareTag("ground")){
-				if(Jumpt)
+				if(isGrounded)
 					sttHead = sttFoot = 0;
 			}
 			else if(coli.CompareTag("Respawn")){
@@ -403,14 +403,14 @@ public class ControllPlayer : MonoBehaviour {
 	#region Button
 	protected Vector3 orient;
 	public void PressButtonUp(){
-		if(Jumpt){
+		if(isGrounded){
 			GetComponent<Rigidbody2D>().velocity = Vector2.up * 7;
 			sttHead = 3;
 			sttFoot = 3;
 		}
 	}
 	public void PressButtonDown(){
-		if(Jumpt){
+		if(isGrounded){
 			sttHead = 2;
 			sttFoot = 1;
 			SitDown = true;
