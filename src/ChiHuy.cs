@@ -120,10 +120,10 @@ public class ChiHuy : CommonAction
     }
     void DapBoom()
     {
-        GameObject bullet = (GameObject)Instantiate(Boom, this.transform.GetChild(1).position, Quaternion.identity);
+        GameObject boom = (GameObject)Instantiate(Boom, this.transform.GetChild(1).position, Quaternion.identity);
         // Child 1 is the throw point; the bomb's x speed equals its horizontal distance to the
         // player, with a fixed upward speed of 5.
-        bullet.GetComponent<Rigidbody2D>().velocity = new Vector2((player.transform.position.x - transform.GetChild(1).position.x), 5);
+        boom.GetComponent<Rigidbody2D>().velocity = new Vector2((player.transform.position.x - transform.GetChild(1).position.x), 5);
     }
     void DelEnemy()
     {

@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class TuongQuan : MonoBehaviour
 {
-    int xl;
+    int count;
     bool ChayMau;
     // Use this for initialization
     void Start()
@@ -46,10 +46,10 @@ public class TuongQuan : MonoBehaviour
     }
     void Count()
     {
-        xl++;
+        count++;
         // The sixth Count call starts the escape; the body is removed so gravity and collisions no
         // longer stop him running.
-        if (xl > 5)
+        if (count > 5)
         {
             transform.eulerAngles = new Vector3(0, 180, 0);
             Destroy(GetComponent<Rigidbody2D>());
