@@ -45,7 +45,6 @@ public class ControllPlayer : MonoBehaviour {
 		// countPlay is static, so ad and SDK setup runs once per process even when the scene is
 		// reloaded.
 		if(countPlay == 0) {
-			sdkControl = new SDK.Api.SDKControl();
 			if (Advertisement.isSupported) Advertisement.Initialize("YOUR_GAME_ID");
 			sdkControl = new SDK.Api.SDKControl();
 			sdkControl.startSDK("YOUR_APP_ID");
@@ -246,8 +245,7 @@ public class ControllPlayer : MonoBehaviour {
 	public float Goc(Vector3 first, Vector3 next){
 		float k = (next.y - first.y)/(next.x - first.x);
 		float g = Mathf.Atan (k);  
-		float a = g * Mathf.Rad2Deg;   
-		return a;  
+		return g * Mathf.Rad2Deg;
 	}
 	#endregion
 
@@ -461,8 +459,7 @@ public class ControllPlayer : MonoBehaviour {
 			sttHead = 2;
 		else if(!Chem){
 			sttHead = 0;
-			Fire = false;
-			head.transform.localEulerAngles = new Vector3(0, 0, 0);	
+			head.transform.localEulerAngles = Vector3.zero;
 		}
 	}
 	public void BoomThrow(){
