@@ -76,7 +76,7 @@ public class BaoCat : MonoBehaviour
     {
         GetComponent<SpriteRenderer>().color = new Color(1, 0.1f, 0.1f, 1);
         yield return new WaitForSeconds(0.1f);
-        GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 1);
+        GetComponent<SpriteRenderer>().color = Color.white;
     }
 
     void DelObject()

@@ -55,7 +55,7 @@ public class BossTank : MonoBehaviour
     /// </summary>
     IEnumerator KhaiHoa()
     {
-        GameObject g = (GameObject)Instantiate(Dan, pos.position, Quaternion.Euler(0, 0, 0));
+        GameObject g = (GameObject)Instantiate(Dan, pos.position, Quaternion.identity);
         g.GetComponent<Rigidbody2D>().gravityScale = 0;
         g.GetComponent<Rigidbody2D>().velocity = Vector2.left * 10;
         if (PlayerPrefs.GetInt("sound") == 0)
@@ -130,7 +130,7 @@ public class BossTank : MonoBehaviour
     {
         GetComponent<SpriteRenderer>().color = new Color(1, 0.1f, 0.1f, 1);
         yield return new WaitForSeconds(0.1f);
-        GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 1);
+        GetComponent<SpriteRenderer>().color = Color.white;
     }
 
     void DelObj()

@@ -46,7 +46,7 @@ public class MayBay : MonoBehaviour
     IEnumerator Attack()
     {
         yield return new WaitForSeconds(Random.Range(1.5f, 2));
-        Instantiate(Dan, this.transform.position, Quaternion.Euler(0, 0, 0));
+        Instantiate(Dan, this.transform.position, Quaternion.identity);
     }
 
 
